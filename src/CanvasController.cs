@@ -1,0 +1,30 @@
+using UnityEngine;
+
+public class CanvasController : MonoBehaviour {
+
+    public GameObject loadingImage;
+
+    private Canvas canvas;
+
+    void Awake()
+    {
+        if (canvas == null) {
+            // Persists across scene loads.
+            DontDestroyOnLoad(gameObject);
+            canvas = GetComponent<Canvas>();
+        }
+        else if (canvas != GetComponent<Canvas>()) {
+            Destroy(gameObject);
+        }
+    }
+
+    void OnLevelWasLoaded () {
+        if (loadingImage != null)
+        {
+            loadingImage.SetActive(false);
+        }
+        // After a load, the loading image and the whole canvas are hidden until re-enabled.
+        gameObject.SetActive(false);
+    }
+	
+}
