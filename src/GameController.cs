@@ -53,6 +53,14 @@ public class GameController : MonoBehaviour {
 		}
 	}
 
+	/// <summary>
+	/// The speaking character of each level, valued by its level number.
+	/// </summary>
+	public enum CHARACTER {
+		SHAMAN = 2, APPLE = 3, YOGHURT = 4, GARBAGE = 5, COUNTRYMAN = 6, REDBERRY = 7, LOBSTER = 8, BARMAN = 9,
+		VETERAN = 11, LIFERING = 12, BURGER = 13, COFFEE = 15, COCONUT = 16, FIG = 17, PELMEN = 19, WISECHEESE = 20
+	}
+
 	public static GameController gameController;
 	
 	public int score;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Commons;
 
 /// <summary>
 /// One line of a level's dialogue, filled in completely by the constructor from the level and the

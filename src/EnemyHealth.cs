@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class EnemyHealth : MonoBehaviour {
+
+	/// <summary>
+	/// Removes the enemy from the level.
+	/// </summary>
+	public void EnemyDeath () {
+		Destroy (gameObject);
+	}
+}

@@ -1,0 +1,4 @@
+public enum MNDialogResult {
+	YES,
+	NO
+}

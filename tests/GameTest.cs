@@ -1,0 +1,31 @@
+// What every test starts from: the engine stand-in reset and a temporary persistentDataPath,
+// removed again afterwards. Tests run one at a time, since the engine's state is static.
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public abstract class GameTest : IDisposable {
+	readonly string saveFolder = Directory.CreateTempSubdirectory ("game-test").FullName;
+
+	protected GameTest () {
+		EngineHost.Reset ();
+		Application.persistentDataPath = saveFolder;
+	}
+
+	public void Dispose () => Directory.Delete (saveFolder, true);
+
+	protected string SavePath => Path.Combine (saveFolder, "cheeseInfo.dat");
+
+	/// <summary>The menu scene's GameController after its first frames: save loaded, lines built.</summary>
+	protected GameController StartGame (Action<GameController> inspector = null) {
+		GameObject go = Scenes.Make ("GameController", g => {
+			inspector?.Invoke (g.AddComponent<GameController> ());
+			g.AddComponent<LoadOnClick> ();
+		});
+		EngineHost.RunFrames (1);
+		return go.GetComponent<GameController> ();
+	}
+}
