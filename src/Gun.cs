@@ -43,8 +43,8 @@ public class Gun : MonoBehaviour {
 			// A negative parent x-scale means the body is mirrored, so the angle is measured from
 			// the left.
 			if (transform.parent.localScale.x < 0) {
-				if (rightHandAnim) {
-					anim.runtimeAnimatorController = rightHandAnim;
+				if (leftHandAnim) {
+					anim.runtimeAnimatorController = leftHandAnim;
 				}
 				transform.GetComponent<Transform>().rotation = Quaternion.Euler(new Vector3(0f, 0f, verticalSign * Vector3.Angle(Vector3.left, shootDirection)));
 			} else {
