@@ -22,7 +22,8 @@ public abstract class GameTest : IDisposable {
 	/// <summary>The menu scene's GameController after its first frames: save loaded, lines built.</summary>
 	protected GameController StartGame (Action<GameController> inspector = null) {
 		GameObject go = Scenes.Make ("GameController", g => {
-			inspector?.Invoke (g.AddComponent<GameController> ());
+			GameController controller = g.AddComponent<GameController> ();
+			inspector?.Invoke (controller);
 			g.AddComponent<LoadOnClick> ();
 		});
 		EngineHost.RunFrames (1);
