@@ -24,7 +24,8 @@ public static class Scenes {
 		});
 	}
 
-	static SpeechController Voice (GameObject go, AudioMixer mixer) {
+	/// <summary>A speaker's animator, sound source and voice, with one clip named for each intonation.</summary>
+	public static SpeechController Voice (GameObject go, AudioMixer mixer) {
 		go.AddComponent<Animator> ();
 		go.AddComponent<AudioSource> ();
 		SpeechController voice = go.AddComponent<SpeechController> ();

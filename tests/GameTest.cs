@@ -3,6 +3,7 @@
 using System;
 using System.IO;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -28,5 +29,18 @@ public abstract class GameTest : IDisposable {
 		});
 		EngineHost.RunFrames (1);
 		return go.GetComponent<GameController> ();
+	}
+
+	/// <summary>A ModalPanel whose form (question text, yes, no and ok buttons) starts closed.</summary>
+	protected static ModalPanel Panel () {
+		ModalPanel panel = Scenes.Make ("ModalPanel", go => {
+			ModalPanel m = go.AddComponent<ModalPanel> ();
+			m.modalPanelObject = Scenes.Make ("Window", w => m.question = w.AddComponent<Text> (), go.transform);
+			m.noButton = Scenes.Make ("No", b => b.AddComponent<Button> (), m.modalPanelObject.transform).GetComponent<Button> ();
+			m.yesButton = Scenes.Make ("Yes", b => b.AddComponent<Button> (), m.modalPanelObject.transform).GetComponent<Button> ();
+			m.okButton = Scenes.Make ("Ok", b => b.AddComponent<Button> (), m.modalPanelObject.transform).GetComponent<Button> ();
+		}).GetComponent<ModalPanel> ();
+		panel.modalPanelObject.SetActive (false);
+		return panel;
 	}
 }

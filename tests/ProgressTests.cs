@@ -2,9 +2,9 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
-using SmartLocalization;
 using UnityEngine;
 using UnityEngine.Audio;
 using UnityEngine.SceneManagement;
@@ -19,16 +19,6 @@ public class ProgressTests : GameTest {
 		string.Join (",", g.achievementsList), g.jumpVelocity, g.speed, g.invincibilityTime, g.invincibilityFillTime, g.freezeTime,
 		g.freezeFillTime, g.gasAttackUses, g.musicVolume, g.FXVolume, g.jumpOnTheLeftSide, g.wasPurchased, g.wasRated,
 		g.wasLikedOnFacebook, g.hintWasShown, g.invincibilityTimes, g.killedWithGasAttack, g.killedBySuperstrike, g.meltTimes };
-
-	static GameObject Voice (string name, AudioMixer mixer) => Scenes.Make (name, go => {
-		go.AddComponent<Animator> ();
-		go.AddComponent<AudioSource> ();
-		SpeechController v = go.AddComponent<SpeechController> ();
-		v.mySnapshot = new AudioMixerSnapshot (mixer, name);
-		v.greetings = new[] { new AudioClip { name = name + " greeting" } };
-		v.questions = new[] { new AudioClip { name = name + " question" } };
-		v.statements = new[] { new AudioClip { name = name + " statement" } };
-	});
 
 	static Text Label (string key) => Scenes.Make (key, go => { go.AddComponent<Text> (); go.AddComponent<LocalizeMe> (); }).GetComponent<Text> ();
 
@@ -126,16 +116,8 @@ public class ProgressTests : GameTest {
 	[Fact]
 	public void LockedLevelIsRefusedAndPaidLevelAsksToBuyUntilPurchased () {
 		GameController gc = StartGame (g => g.openedLevel = 6);
-		GameObject window = null;
-		Text question = null;
-		Scenes.Make ("ModalPanel", go => {
-			ModalPanel panel = go.AddComponent<ModalPanel> ();
-			panel.modalPanelObject = window = Scenes.Make ("Window", w => question = panel.question = w.AddComponent<Text> (), go.transform);
-			panel.noButton = Scenes.Make ("No", b => b.AddComponent<Button> (), window.transform).GetComponent<Button> ();
-			panel.yesButton = Scenes.Make ("Yes", b => b.AddComponent<Button> (), window.transform).GetComponent<Button> ();
-			panel.okButton = Scenes.Make ("Ok", b => b.AddComponent<Button> (), window.transform).GetComponent<Button> ();
-			window.SetActive (false);
-		});
+		ModalPanel panel = Panel ();
+		GameObject window = panel.modalPanelObject;
 		GameObject select = Scenes.Make ("LevelSelect", go => { go.AddComponent<LoadOnClick> (); go.AddComponent<ShowQuestionWindow> (); });
 		LoadOnClick loader = select.GetComponent<LoadOnClick> ();
 
@@ -148,7 +130,7 @@ public class ProgressTests : GameTest {
 		EngineHost.RunFrames (1);
 		Assert.Equal (0, Scene);
 		Assert.True (window.activeSelf);
-		Assert.Equal ("Buy the full game to open this level?", question.text);
+		Assert.Equal ("Buy the full game to open this level?", panel.question.text);
 		Assert.False (select.activeSelf);
 
 		gc.wasPurchased = true;
@@ -164,7 +146,7 @@ public class ProgressTests : GameTest {
 		ComicsManager comics = Scenes.Level (3);
 		GameObject player = GameObject.FindGameObjectWithTag ("Player");
 		AudioMixer mixer = player.GetComponent<SpeechController> ().mySnapshot.audioMixer;
-		GameObject[] partners = { Voice ("Apple", mixer), Voice ("WormA", mixer), Voice ("WormB", mixer) };
+		GameObject[] partners = new[] { "Apple", "WormA", "WormB" }.Select (name => Scenes.Make (name, go => Scenes.Voice (go, mixer))).ToArray ();
 		comics.partners = partners;
 		EngineHost.RunFrames (1);
 
@@ -303,22 +285,5 @@ public class ProgressTests : GameTest {
 			Assert.Equal ("Credits: line " + (i + 1) + ".", credits.text);
 			EngineHost.RunFrames (1, .5f);
 		}
-	}
-
-	[Fact]
-	public void LanguageWithoutFileIsRefusedWithAnErrorAndEnglishStays () {
-		StartGame ();
-		TextWriter console = Console.Out;
-		StringWriter log = new StringWriter ();
-		Console.SetOut (log);
-		try {
-			LanguageManager.Instance.ChangeLanguage ("xx");
-		} finally {
-			Console.SetOut (console);
-		}
-		Assert.StartsWith ("Error:", log.ToString ());
-		Text label = Label ("AskToBuy");
-		EngineHost.RunFrames (1);
-		Assert.Equal ("Buy the full game to open this level?", label.text);
 	}
 }

@@ -306,20 +306,6 @@ public class ShopTests : GameTest {
 		inspector (a);
 	});
 
-	static ModalPanel Panel () {
-		GameObject form = Obj ("Panel");
-		ModalPanel panel = Scenes.Make ("ModalPanel", g => {
-			ModalPanel m = g.AddComponent<ModalPanel> ();
-			m.modalPanelObject = form;
-			m.question = Scenes.Make ("Question", q => q.AddComponent<Text> (), form.transform).GetComponent<Text> ();
-			m.yesButton = Btn ("Yes", form);
-			m.noButton = Btn ("No", form);
-			m.okButton = Btn ("Ok", form);
-		}).GetComponent<ModalPanel> ();
-		form.SetActive (false);
-		return panel;
-	}
-
 	static BuyItem Store () {
 		Scenes.Make ("IAPController", g => g.AddComponent<Purchaser> ());
 		return Scenes.Make ("BuyButton", g => g.AddComponent<BuyItem> ()).GetComponent<BuyItem> ();
