@@ -48,6 +48,8 @@ public class PlayerTests : GameTest {
 			gun.bullet = prefab.GetComponent<Rigidbody2D> ();
 			gun.timeBetweenBullets = 1;
 			gun.speed = 10;
+			gun.leftHandAnim = new RuntimeAnimatorController ();
+			gun.rightHandAnim = new RuntimeAnimatorController ();
 		}, body.transform);
 		return body;
 	}
@@ -232,7 +234,7 @@ public class PlayerTests : GameTest {
 	public void GunInRangeFiresEveryPeriodAndItsBulletHurtsThePlayerAndVanishes () {
 		StartGame ();
 		PlayerHealth ph = Player ().GetComponent<PlayerHealth> ();
-		Gunman (5);
+		Gun gun = Gunman (5).GetComponentInChildren<Gun> ();
 		EngineHost.RunFrames (60);
 		Assert.Equal (1, Bullets ());
 		Assert.Equal (3, ph.health);
@@ -241,6 +243,12 @@ public class PlayerTests : GameTest {
 		Assert.Equal (2, ph.health);
 		EngineHost.RunFrames (20);
 		Assert.Equal (1, Bullets ());
+		Assert.Same (gun.rightHandAnim, gun.GetComponent<Animator> ().runtimeAnimatorController);
+
+		// A mirrored body shoots with the left hand.
+		gun.transform.parent.localScale = new Vector3 (-1, 1, 1);
+		EngineHost.RunFrames (50);
+		Assert.Same (gun.leftHandAnim, gun.GetComponent<Animator> ().runtimeAnimatorController);
 	}
 
 	[Fact]
