@@ -115,32 +115,26 @@ public class PlayerTests : GameTest {
 		GameController gc = StartGame ();
 		PlayerController pc = Player ().GetComponent<PlayerController> ();
 		Rigidbody2D body = pc.GetComponent<Rigidbody2D> ();
+		// Two jumps a frame apart, the second from a standstill in the air: their vertical speeds.
+		(float, float) JumpTwice () {
+			pc.Jump ();
+			EngineHost.RunFrames (1);
+			float first = body.velocity.y;
+			body.velocity = Vector2.zero;
+			pc.Jump ();
+			EngineHost.RunFrames (1);
+			return (first, body.velocity.y);
+		}
 		EngineHost.RunFrames (2);
-		pc.Jump ();
-		EngineHost.RunFrames (1);
-		body.velocity = Vector2.zero;
-		pc.Jump ();
-		EngineHost.RunFrames (1);
-		Assert.Equal (0, body.velocity.y);
+		Assert.Equal ((gc.jumpVelocity, 0f), JumpTwice ());
 
 		gc.abilitiesList.Add ("DoubleJump");
-		pc.Jump ();
-		EngineHost.RunFrames (1);
-		Assert.Equal (gc.jumpVelocity, body.velocity.y);
-		body.velocity = Vector2.zero;
-		pc.Jump ();
-		EngineHost.RunFrames (1);
-		Assert.Equal (0, body.velocity.y);
+		Assert.Equal ((gc.jumpVelocity, 0f), JumpTwice ());
 
 		// Landing gives the double jump back.
 		pc.transform.position = Vector3.zero;
 		EngineHost.RunFrames (2);
-		pc.Jump ();
-		EngineHost.RunFrames (1);
-		body.velocity = Vector2.zero;
-		pc.Jump ();
-		EngineHost.RunFrames (1);
-		Assert.Equal (gc.jumpVelocity, body.velocity.y);
+		Assert.Equal ((gc.jumpVelocity, gc.jumpVelocity), JumpTwice ());
 	}
 
 	[Fact]
