@@ -23,8 +23,6 @@ public class CanvasController : MonoBehaviour {
         {
             loadingImage.SetActive(false);
         }
-        // After a load, the loading image and the whole canvas are hidden until re-enabled.
-        gameObject.SetActive(false);
     }
 	
 }

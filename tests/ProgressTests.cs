@@ -84,33 +84,42 @@ public class ProgressTests : GameTest {
 	}
 
 	[Fact]
-	public void LevelLoadsWithLoadingImageCountsAttemptsAndHidesTheCanvas () {
+	public void EveryLevelChosenInTheMenuShowsTheLoadingImageHiddenAfterTheLoadAndCountsAttempts () {
 		GameController gc = StartGame (g => g.openedLevel = 3);
 		GameObject image = null;
-		GameObject canvas = Scenes.Make ("LoadingCanvas", go => {
-			go.AddComponent<Canvas> ();
-			image = Scenes.Make ("LoadingImage", i => { }, go.transform);
-			image.SetActive (false);
-			go.AddComponent<CanvasController> ().loadingImage = image;
-		});
-		LoadOnClick loader = gc.GetComponent<LoadOnClick> ();
-		loader.loadingImage = image;
+		LoadOnClick loader = null;
+		Action menu = () => {
+			Scenes.Make ("LoadingCanvas", go => {
+				go.AddComponent<Canvas> ();
+				image = Scenes.Make ("LoadingImage", i => { }, go.transform);
+				image.SetActive (false);
+				go.AddComponent<CanvasController> ().loadingImage = image;
+			});
+			loader = Scenes.Make ("LevelSelect", go => go.AddComponent<LoadOnClick> ().loadingImage = image).GetComponent<LoadOnClick> ();
+		};
+		EngineHost.SetScene (0, menu);
+		menu ();
 		Time.timeScale = 0f;
 
 		loader.LoadScene (2);
-		Assert.True (image.activeSelf);
+		Assert.True (image.activeInHierarchy);
 		Assert.Equal (1f, Time.timeScale);
 		Assert.True (File.Exists (SavePath));
 		Assert.Equal ((2, 0), (gc.previousLevel, gc.lastChanceWasShown));
 		EngineHost.RunFrames (1);
 		Assert.Equal (2, Scene);
 		Assert.False (image.activeSelf);
-		Assert.False (canvas.activeSelf);
 
-		loader.LoadScene (2);
-		Assert.Equal ((2, 1), (gc.previousLevel, gc.lastChanceWasShown));
+		SceneManager.LoadScene (0);
+		EngineHost.RunFrames (1);
 		loader.LoadScene (3);
+		Assert.True (image.activeInHierarchy);
 		Assert.Equal ((3, 0), (gc.previousLevel, gc.lastChanceWasShown));
+		loader.LoadScene (3);
+		Assert.Equal ((3, 1), (gc.previousLevel, gc.lastChanceWasShown));
+		EngineHost.RunFrames (1);
+		Assert.Equal (3, Scene);
+		Assert.False (image.activeSelf);
 	}
 
 	[Fact]
