@@ -7,8 +7,7 @@ public class GoToStore : MonoBehaviour {
 	public GameObject textPlace;
 
 	/// <summary>
-	/// Swaps the text and buy button for the two pack buttons; ReturnFromStore does not bring
-	/// buyButton back.
+	/// Swaps the text and buy button for the two pack buttons; ReturnFromStore swaps them back.
 	/// </summary>
 	public void GoToMyStore () {
 		textPlace.SetActive(false);
@@ -19,6 +18,7 @@ public class GoToStore : MonoBehaviour {
 
 	public void ReturnFromStore () {
 		textPlace.SetActive(true);
+		buyButton.SetActive(true);
 		smallPackButton.SetActive(false);
 		bigPackButton.SetActive(false);
 	}
