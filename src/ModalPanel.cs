@@ -68,6 +68,7 @@ public class ModalPanel : MonoBehaviour {
 		this.question.text = message;
 		this.yesButton.gameObject.SetActive(false);
 		this.noButton.gameObject.SetActive(false);
+		this.okButton.gameObject.SetActive(false);
 	}
     
     public void ClosePanel() {

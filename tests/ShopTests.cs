@@ -54,7 +54,7 @@ public class ShopTests : GameTest {
 		store.GoToMyStore ();
 		Assert.True (!text.activeSelf && !buy.activeSelf && small.activeSelf && big.activeSelf);
 		store.ReturnFromStore ();
-		Assert.True (text.activeSelf && !small.activeSelf && !big.activeSelf);
+		Assert.True (text.activeSelf && buy.activeSelf && !small.activeSelf && !big.activeSelf);
 	}
 
 	[Fact]
@@ -258,11 +258,9 @@ public class ShopTests : GameTest {
 		Assert.False (panel.modalPanelObject.activeSelf);
 		Assert.Equal ("ok", ran[2]);
 
-		panel.Choice ("Sure?", () => { }, () => { });
-		panel.ClosePanel ();
 		panel.Show ("Wait.");
 		Assert.Equal ("Wait.", panel.question.text);
-		Assert.True (panel.modalPanelObject.activeSelf && !panel.yesButton.gameObject.activeSelf && !panel.noButton.gameObject.activeSelf);
+		Assert.True (panel.modalPanelObject.activeSelf && !panel.yesButton.gameObject.activeSelf && !panel.noButton.gameObject.activeSelf && !panel.okButton.gameObject.activeSelf);
 	}
 
 	[Fact]
