@@ -261,6 +261,9 @@ public class ShopTests : GameTest {
 		panel.Show ("Wait.");
 		Assert.Equal ("Wait.", panel.question.text);
 		Assert.True (panel.modalPanelObject.activeSelf && !panel.yesButton.gameObject.activeSelf && !panel.noButton.gameObject.activeSelf && !panel.okButton.gameObject.activeSelf);
+		panel.Choice ("Sure?", () => { }, () => { });
+		panel.Show ("Wait.");
+		Assert.True (!panel.yesButton.gameObject.activeSelf && !panel.noButton.gameObject.activeSelf);
 	}
 
 	[Fact]
