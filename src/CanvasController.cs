@@ -4,7 +4,7 @@ public class CanvasController : MonoBehaviour {
 
     public GameObject loadingImage;
 
-    private Canvas canvas;
+    private static Canvas canvas;
 
     void Awake()
     {

@@ -38,9 +38,9 @@ public class ComicsManager : MonoBehaviour {
 			speechArray =  GameController.gameController.speeches[level];
 		}
 
-		// The arrays are sized to maxPartners (3), so partners must hold at most three entries
-		// with partner 0 set.
-		if (partners != null  &&  partners[0] != null)
+		// The arrays are sized to maxPartners (3), so partners, when not empty, must hold at most
+		// three entries with partner 0 set.
+		if (partners != null  &&  partners.Length > 0  &&  partners[0] != null)
         {
             partnerAnims = new Animator[maxPartners];
             partnerAudioSources = new AudioSource[maxPartners];

@@ -215,7 +215,7 @@ public class GameController : MonoBehaviour {
 		if (File.Exists(Application.persistentDataPath + "/cheeseInfo.dat")) {
 			BinaryFormatter bf = new BinaryFormatter();
 			bf.Binder = new PlayerDataBinder();
-			FileStream file = File.Open(Application.persistentDataPath + "/cheeseInfo.dat", FileMode.Open);
+			using FileStream file = File.Open(Application.persistentDataPath + "/cheeseInfo.dat", FileMode.Open);
 			var buff = (PlayerData)bf.Deserialize(file);
 			file.Close();
 

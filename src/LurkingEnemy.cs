@@ -58,13 +58,11 @@ public class LurkingEnemy : MonoBehaviour {
 			}
 			if (myAudioSource && !myAudioSource.isPlaying && !hasPlayedSound) {
 				// Sound is played once per direction; hasPlayedSound is cleared on each reversal.
-				if (!horizontalMovementScript || horizontalMovementScript.enabled) {
-					if (upMovementSounds.Length > 0 && downMovementSounds.Length > 0) {
-						myAudioSource.clip = (moveSpeed > 0) ? upMovementSounds[Random.Range(0, upMovementSounds.Length)] : downMovementSounds[Random.Range(0, downMovementSounds.Length)];
-					}
-					myAudioSource.Play();
-					hasPlayedSound = true;
+				if (upMovementSounds.Length > 0 && downMovementSounds.Length > 0) {
+					myAudioSource.clip = (moveSpeed > 0) ? upMovementSounds[Random.Range(0, upMovementSounds.Length)] : downMovementSounds[Random.Range(0, downMovementSounds.Length)];
 				}
+				myAudioSource.Play();
+				hasPlayedSound = true;
 			}
 			if (horizontalMovementScript && horizontalMovementScript.enabled) {
 				horizontalMovementScript.enabled = false;

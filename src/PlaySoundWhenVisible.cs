@@ -62,7 +62,7 @@ public class PlaySoundWhenVisible : MonoBehaviour {
 
 		if (quietSnapshot && shouldTransition) { //If no creature with this renderer is visible and it should transition...
 			quietSnapshot.TransitionTo (.52f);
-			Invoke ("StopSound", .2f);
+			Invoke ("StopSound", .52f);
 		} else {
 			StopSound ();
 		}

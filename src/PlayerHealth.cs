@@ -208,7 +208,7 @@ public class PlayerHealth : MonoBehaviour {
 
 	void OnCollisionStay2D (Collision2D coll) {
 		if (coll.gameObject.CompareTag ("EnemyThing") || (coll.gameObject.CompareTag ("Enemy"))) {
-			if (!isInvincible && Time.time > lastHitTime + repeatDamagePeriod) {
+			if (!isInvincible && !coll.gameObject.GetComponentInChildren<Gun>() && Time.time > lastHitTime + repeatDamagePeriod) {
 				TakeDamage ();
 			}
 		}

@@ -243,6 +243,15 @@ public class PlayerTests : GameTest {
 		gun.transform.parent.localScale = new Vector3 (-1, 1, 1);
 		EngineHost.RunFrames (50);
 		Assert.Same (gun.leftHandAnim, gun.GetComponent<Animator> ().runtimeAnimatorController);
+
+		// Touching a gun's holder, on entering or staying, does no contact damage.
+		gun.fireRadius = 0;
+		EngineHost.RunFrames (50);
+		ph.health = 2;
+		gun.transform.parent.position = new Vector3 (0.5f, 0, 0);
+		Circle (gun.transform.parent.gameObject, 0.5f);
+		EngineHost.RunFrames (60);
+		Assert.Equal (2, ph.health);
 	}
 
 	[Fact]

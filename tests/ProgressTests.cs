@@ -86,19 +86,18 @@ public class ProgressTests : GameTest {
 	[Fact]
 	public void EveryLevelChosenInTheMenuShowsTheLoadingImageHiddenAfterTheLoadAndCountsAttempts () {
 		GameController gc = StartGame (g => g.openedLevel = 3);
-		GameObject image = null;
-		LoadOnClick loader = null;
-		Action menu = () => {
-			Scenes.Make ("LoadingCanvas", go => {
-				go.AddComponent<Canvas> ();
-				image = Scenes.Make ("LoadingImage", i => { }, go.transform);
-				image.SetActive (false);
-				go.AddComponent<CanvasController> ().loadingImage = image;
-			});
-			loader = Scenes.Make ("LevelSelect", go => go.AddComponent<LoadOnClick> ().loadingImage = image).GetComponent<LoadOnClick> ();
-		};
+		LoadOnClick loader = gc.GetComponent<LoadOnClick> ();
+		GameObject canvas = null;
+		Action menu = () => canvas = Scenes.Make ("LoadingCanvas", go => {
+			go.AddComponent<Canvas> ();
+			GameObject loading = Scenes.Make ("LoadingImage", i => { }, go.transform);
+			loading.SetActive (false);
+			go.AddComponent<CanvasController> ().loadingImage = loading;
+		});
 		EngineHost.SetScene (0, menu);
 		menu ();
+		GameObject kept = canvas;
+		GameObject image = loader.loadingImage = kept.GetComponent<CanvasController> ().loadingImage;
 		Time.timeScale = 0f;
 
 		loader.LoadScene (2);
@@ -110,8 +109,11 @@ public class ProgressTests : GameTest {
 		Assert.Equal (2, Scene);
 		Assert.False (image.activeSelf);
 
+		// Back in the menu, its new copy of the canvas gives way to the kept one.
 		SceneManager.LoadScene (0);
 		EngineHost.RunFrames (1);
+		Assert.False (canvas);
+		Assert.True (kept);
 		loader.LoadScene (3);
 		Assert.True (image.activeInHierarchy);
 		Assert.Equal ((3, 0), (gc.previousLevel, gc.lastChanceWasShown));
@@ -232,6 +234,7 @@ public class ProgressTests : GameTest {
 	public void DialogueWithoutLinesEndsAtTheFirstNextTextWithoutAchievements () {
 		GameController gc = StartGame (g => g.openedLevel = 10);
 		ComicsManager comics = Scenes.Level (10);
+		comics.partners = new GameObject[0];
 		EngineHost.RunFrames (1);
 		comics.NextText ();
 		Assert.False (comics.leftBubble.activeSelf || comics.rightBubble.activeSelf);
