@@ -156,11 +156,11 @@ public class PlayerHealth : MonoBehaviour {
 	}
 
 	public void UpdateHealthBar() {
-		for (int GOColor = 0; GOColor < hearts.Length; GOColor++) {
-			Image heart = hearts [GOColor];
+		for (int i = 0; i < hearts.Length; i++) {
+			Image heart = hearts [i];
 
 			// Shows the first health hearts and hides the rest.
-			if (GOColor < health) {
+			if (i < health) {
 				heart.gameObject.SetActive (true);
 			} else {
 				heart.gameObject.SetActive (false);
