@@ -39,19 +39,19 @@ public class Gun : MonoBehaviour {
 			shootDirection = (player.position - transform.position).normalized;
 			// Vector3.Angle is unsigned, so the vertical sign picks whether the gun tilts up or
 			// down.
-			float verticalSign = Mathf.Sign(player.position.y - transform.GetComponent<Transform>().position.y);
+			float verticalSign = Mathf.Sign(player.position.y - transform.position.y);
 			// A negative parent x-scale means the body is mirrored, so the angle is measured from
 			// the left.
 			if (transform.parent.localScale.x < 0) {
 				if (leftHandAnim) {
 					anim.runtimeAnimatorController = leftHandAnim;
 				}
-				transform.GetComponent<Transform>().rotation = Quaternion.Euler(new Vector3(0f, 0f, verticalSign * Vector3.Angle(Vector3.left, shootDirection)));
+				transform.rotation = Quaternion.Euler(new Vector3(0f, 0f, verticalSign * Vector3.Angle(Vector3.left, shootDirection)));
 			} else {
 				if (rightHandAnim) {
 					anim.runtimeAnimatorController = rightHandAnim;
 				}
-				transform.GetComponent<Transform>().rotation = Quaternion.Euler(new Vector3(0f, 0f, verticalSign * Vector3.Angle(Vector3.right, shootDirection)));
+				transform.rotation = Quaternion.Euler(new Vector3(0f, 0f, verticalSign * Vector3.Angle(Vector3.right, shootDirection)));
 			}
 			anim.SetTrigger("Shoot");
 			if (!myAudioSource.isPlaying) {
@@ -67,7 +67,7 @@ public class Gun : MonoBehaviour {
 	void FixedUpdate () {
 		if (shouldShoot) {
 			Rigidbody2D bulletInst;
-			float verticalSign = Mathf.Sign(player.position.y - transform.GetComponent<Transform>().position.y);
+			float verticalSign = Mathf.Sign(player.position.y - transform.position.y);
 			if (gunEnd) {
 				bulletInst = Instantiate (bullet, gunEnd.position, Quaternion.Euler (new Vector3 (0f, 0f, verticalSign * Vector3.Angle (Vector3.right, shootDirection)))) as Rigidbody2D;
 			} else {

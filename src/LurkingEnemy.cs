@@ -33,7 +33,7 @@ public class LurkingEnemy : MonoBehaviour {
 		}
 		horizontalMovementScript = GetComponent<HorizontalMovement>();
 		if (transform.Find("frontCheck")) {
-			frontCheck = transform.Find("frontCheck").transform;
+			frontCheck = transform.Find("frontCheck");
 		}
 		myAudioSource = GetComponent<AudioSource>();
 		myRigidbody = GetComponent<Rigidbody2D>();
@@ -43,7 +43,7 @@ public class LurkingEnemy : MonoBehaviour {
 		if (isFrozen) {
 			return;
 		}
-		float distance = Mathf.Abs(player.transform.position.x - transform.position.x);
+		float distance = Mathf.Abs(player.position.x - transform.position.x);
 		// Reverses only when moving past an end, so a stop at an end does not flip back and forth
 		// each frame.
 		if ((transform.position.y <= originalPositionY && moveSpeed < 0) || (transform.position.y >= originalPositionY + pathLength && moveSpeed > 0)) {
