@@ -245,10 +245,7 @@ public class ComicsManager : MonoBehaviour {
                 {
                     playerAudioSource.Stop();
                 }
-            AudioClip tempAudioClip = new AudioClip();
-            tempAudioClip = player.GetComponent<SpeechController>().greeting();
-
-            playerAudioSource.clip = tempAudioClip;
+            playerAudioSource.clip = player.GetComponent<SpeechController>().greeting();
             playerAudioSource.Play(); 
             }   
         }

@@ -24,13 +24,11 @@ public class MoveCamera : MonoBehaviour {
 		if (!move) {
 			return;
 		}
-		float curCameraX = myCamera.transform.position.x;
-		float curCameraY = myCamera.transform.position.y;
 		// Lerp by a fraction of the remaining distance each step: with smoothing 1 and a 0.02 s
 		// step, the camera covers 2 % of the gap, easing in without ever exactly reaching the end
 		// point.
-		curCameraX = Mathf.Lerp(myCamera.transform.position.x, endPoint.x, xSmooth * Time.deltaTime);
-		curCameraY = Mathf.Lerp(myCamera.transform.position.y, endPoint.y, ySmooth * Time.deltaTime);
+		float curCameraX = Mathf.Lerp(myCamera.transform.position.x, endPoint.x, xSmooth * Time.deltaTime);
+		float curCameraY = Mathf.Lerp(myCamera.transform.position.y, endPoint.y, ySmooth * Time.deltaTime);
 		myCamera.transform.position = new Vector3(curCameraX, curCameraY, myCamera.transform.position.z);
 	}
 }

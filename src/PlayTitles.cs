@@ -24,8 +24,7 @@ public class PlayTitles : MonoBehaviour {
 		myTexts = new string[titlesNumber];
 		for (int i = 0; i < titlesNumber; i++) {
 			// Keys are EndText0 to EndText15 and are looked up through the language manager.
-			string str = "EndText" + i;
-			myTexts.SetValue (str, i);
+			myTexts[i] = "EndText" + i;
 		}
 		if (myAudioSource.isPlaying) {
 			myAudioSource.Stop ();
