@@ -29,7 +29,7 @@ public class GetAbility : MonoBehaviour {
 		}
 		if (priceText) {
 			priceText.SetActive(false);
-		};
+		}
 		if (imageOfTwo) {
 			imageOfTwo.color = Color.white;
 		}

@@ -18,7 +18,7 @@ public class PlaySound : MonoBehaviour {
 		}
 		myAudioSource.clip = clipToPlay;
 		// An inactive source is not played.
-		if ((myAudioSource.isActiveAndEnabled)) {
+		if (myAudioSource.isActiveAndEnabled) {
 			myAudioSource.Play ();
 		}
 	}
